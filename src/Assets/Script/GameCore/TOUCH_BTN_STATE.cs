@@ -1,0 +1,12 @@
+// The state of a touch on one of Mlook's buttons in this frame.
+public enum TOUCH_BTN_STATE
+{
+	NONE,
+	PRESSED,
+	KEY_DOWN = PRESSED,
+	DOWN = PRESSED,
+	HELD,
+	IN_PROGRESS = HELD,
+	MOVED,
+	RELEASED
+}
