@@ -167,8 +167,8 @@ public class LevelManager : MonoBehaviour
 		exirsisVal2 = endExirsist2 ^ scoreKey1;
 		exirsisVal3 = endExirsist3 ^ scoreKey1;
 		exirsisVal4 = endExirsist4 ^ scoreKey1;
-		mouseSens = PlayerPrefs.GetInt("mouseSens _shooting_range");
-		mouseSens2 = PlayerPrefs.GetInt("mouseSens2 _shooting_range");
+		mouseSens = PlayerPrefs.GetFloat("mouseSens _shooting_range");
+		mouseSens2 = PlayerPrefs.GetFloat("mouseSens2 _shooting_range");
 
 		if (mouseSens == 0 || mouseSens2 == 0)
 		{
@@ -368,8 +368,8 @@ public class LevelManager : MonoBehaviour
 	{
 		PlayerPrefs.SetString("shooting_range_achievements", achivFlag1.ToString() + "," + achivFlag2.ToString() + "," + achivFlag3.ToString() + "," + achivFlag4.ToString());
 		PlayerPrefs.SetInt("unload_shooting_range", 1);
-		PlayerPrefs.SetInt("mouseSens _shooting_range", (int)mouseSens);
-		PlayerPrefs.SetInt("mouseSens2 _shooting_range", (int)mouseSens2);
+		PlayerPrefs.SetFloat("mouseSens _shooting_range", mouseSens);
+		PlayerPrefs.SetFloat("mouseSens2 _shooting_range", mouseSens2);
 		PlayerPrefs.SetInt("score", (bestVal4 ^ scoreKey3) + (bestVal3 ^ scoreKey3) + (bestVal2 ^ scoreKey3) + (bestVal1 ^ scoreKey3));
 		RenderSettings.skybox = savedSkybox;
 	}
