@@ -176,6 +176,7 @@ public static class ShootingRange
         var explosion = Prefab(Make("explosion", parent, Vector3.zero));
         explosion.AddComponent<DestroyExplosion>();
         explosion.AddComponent<ParticleEmitter>();
+        explosion.AddComponent<Renderer>();
         return explosion;
     }
 

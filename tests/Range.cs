@@ -10,7 +10,7 @@ using Xunit;
 // A range as the start builds it, played by typed commands as a player plays it.
 sealed class Range
 {
-    public const string Fire = "touch 2 949 455\nlift 2", Aim = "touch 3 949 325\nlift 3", Breath = "touch 4 819 465\nlift 4",
+    public const string Fire = "touch 2 949 455\nwait 0.05\nlift 2", Aim = "touch 3 949 325\nlift 3", Breath = "touch 4 819 465\nlift 4",
         Mode = "touch 5 819 345\nlift 5", Reload = "touch 6 65 465\nwait 0.1\nlift 6", Back = "touch 7 60 150\nlift 7", Pause = "touch 8 828 57\nlift 8";
     public const string Score = "264,12", Rounds = "94,546", Magazine = "608,12", HitPoints = "432,12", Clock = "916,540";
     static readonly int[] startY = { 147, 260, 371, 484 };
