@@ -20,7 +20,11 @@ public static class ShootingRange
         [9] = (8, 10), [10] = (8, 10), [11] = (5, 20), [12] = (9, 20),
     };
 
-    static readonly Dictionary<string, int> magazines = new Dictionary<string, int> { ["ass"] = 30, ["pump"] = 7, ["rpg"] = 1, ["svt40"] = 10, ["bar"] = 20 };
+    // Each weapon's magazine and accuracy (the spread of its shots, in tenths of a degree).
+    static readonly Dictionary<string, (int magazine, int accuracy)> guns = new Dictionary<string, (int, int)>
+    {
+        ["ass"] = (30, 3), ["pump"] = (7, 10), ["rpg"] = (1, 5), ["svt40"] = (10, 1), ["bar"] = (20, 3),
+    };
 
     static GameObject Make(string name, GameObject parent, Vector3 at)
     {
@@ -190,7 +194,7 @@ public static class ShootingRange
         target.targetUp = Sound("launch");
         var ufo = Prefab(Make("ufo", launcher, Vector3.zero));
         ufo.AddComponent<Renderer>();
-        Box(ufo, new Vector3(1, 0.3f, 1));
+        Box(ufo, new Vector3(1.5f, 0.6f, 1.5f));
         target.instUFO = Body(ufo, false);
         var zone = ufo.AddComponent<Target_Zone>();
         zone.targetBody = launcher;
@@ -277,8 +281,8 @@ public static class ShootingRange
         Set(script, "shootingCamera", shootingCamera);
         Set(script, "GunCamera", Make("gun camera", eye, Vector3.zero).AddComponent<Camera>());
         Set(script, "TargetCamera", Make("target camera", eye, Vector3.zero).AddComponent<Camera>());
-        Set(script, "magazine", magazines[weapon]);
-        Set(script, "Acuracy", 5);
+        Set(script, "magazine", guns[weapon].magazine);
+        Set(script, "Acuracy", guns[weapon].accuracy);
         var muzzle = Make("muzzle flash", gun, new Vector3(0, 0, 0.6f));
         muzzle.AddComponent<Renderer>();
         Set(script, "muzle", muzzle);

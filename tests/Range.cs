@@ -63,14 +63,14 @@ sealed class Range
         return (int.Parse(xy[0]), int.Parse(xy[1]));
     }
 
-    // Drags on the touchpad until the object stands in the middle of the view.
+    // Drags on the touchpad, clear of the buttons, until the object stands in the middle of the view.
     public void AimAt(string name)
     {
-        for (int i = 0; i < 3 && Seen(name) is (int x, int y) && (Math.Abs(x - 512) > 2 || Math.Abs(y - 300) > 2); i++)
+        for (int i = 0; i < 5 && Seen(name) is (int x, int y) && (Math.Abs(x - 512) > 1 || Math.Abs(y - 300) > 1); i++)
         {
-            float focal = 300 / (float)Math.Tan(Camera.main.fieldOfView * Math.PI / 360), sens = 0.02f * LevelManager.mouseSens;
-            double dx = Math.Atan((x - 512) / focal) * 180 / Math.PI / sens, dy = Math.Atan((y - 300) / focal) * 180 / Math.PI / sens;
-            Play($"touch 9 500 300\ntouch 9 {500 + dx:0} {300 + dy:0}\nlift 9");
+            float focal = 300 / (float)Math.Tan(Camera.main.fieldOfView * Math.PI / 360), degree = 0.02f * Camera.main.GetComponent<Mlook>().sensitivityY;
+            double dx = Math.Atan((x - 512) / focal) * 180 / Math.PI / degree, dy = Math.Atan((y - 300) / focal) * 180 / Math.PI / degree;
+            Play($"touch 9 440 300\ntouch 9 {440 + Math.Clamp(dx, -300, 300):0.#} {300 + Math.Clamp(dy, -250, 250):0.#}\nlift 9");
         }
     }
 
