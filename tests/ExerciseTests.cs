@@ -5,14 +5,12 @@ using Xunit;
 
 public class ExerciseTests
 {
-    static int Count(string output, string line) => output.Split('\n').Count(l => l == line);
-
     [Fact]
     public void ExerciseRunsFromStartToItsEndAndKeepsTheBestScore()
     {
         var range = new Range("ass", 5);
         var played = range.Start();
-        Assert.Equal(1, Count(played, "sound siren"));
+        Assert.Equal(1, Range.Count(played, "sound siren"));
         Assert.Equal("10", range.Label(Range.Rounds));
         Assert.Equal("30", range.Label(Range.Magazine));
         played = range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.4");
@@ -21,7 +19,7 @@ public class ExerciseTests
         Assert.Equal("10", range.Label(Range.HitPoints));
         Assert.Equal("9", range.Label(Range.Rounds));
         for (int i = 0; i < 9; i++) played = range.Play(Range.Fire + "\nwait 0.4");
-        Assert.Equal(1, Count(played, "sound siren"));
+        Assert.Equal(1, Range.Count(played, "sound siren"));
         Assert.Equal("TIME BONUS: 20", range.Label("373,255"));
         Assert.Equal("30", range.Label(Range.Score));
         range.Play("wait 5");

@@ -48,6 +48,8 @@ sealed class Range
 
     public string Label(string at) => Text(Screen(), "label " + at + " ");
 
+    public static int Count(string output, string line) => output.Split('\n').Count(l => l == line);
+
     public static string Text(string screen, string prefix)
     {
         var line = screen.Split('\n').LastOrDefault(l => l.StartsWith(prefix));
@@ -74,5 +76,7 @@ sealed class Range
         }
     }
 
-    public T Weapon<T>() where T : Component => (T)Camera.main.GetComponentInChildren(typeof(T));
+    // The objects of that name that stand up in the view, by their names.
+    public string[] Standing(string name) => Screen().Split('\n').Where(l => l.StartsWith("view " + name) && int.Parse(l.Substring(l.LastIndexOf(',') + 1)) < 310)
+        .Select(l => l.Substring(5, l.IndexOf(" at ") - 5)).ToArray();
 }

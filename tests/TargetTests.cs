@@ -4,8 +4,6 @@ using Xunit;
 
 public class TargetTests
 {
-    static int Count(string output, string line) => output.Split('\n').Count(l => l == line);
-
     [Fact]
     public void ShotAtAStandingZoneScoresAndAtAFallenOneDoesNot()
     {
@@ -30,7 +28,7 @@ public class TargetTests
         var range = new Range("ass", 0);
         range.Start();
         var played = range.Play(string.Join("\nwait 0.4\n", Enumerable.Repeat(Range.Fire, 2)) + "\nwait 0.4");
-        Assert.Equal(2, Count(played, "sound target hit"));
+        Assert.Equal(2, Range.Count(played, "sound target hit"));
         Assert.DoesNotContain("sound target fall", played);
         played = range.Play(Range.Fire + "\nwait 0.8");
         Assert.Equal("sound target fall", played.Split('\n').Last(l => l.StartsWith("sound target")));
@@ -47,7 +45,7 @@ public class TargetTests
 
         range.AimAt("target51 6");
         played = range.Play(string.Join("\nwait 0.4\n", Enumerable.Repeat(Range.Fire, 5)) + "\nwait 0.4");
-        Assert.Equal(5, Count(played, "sound target hit"));
+        Assert.Equal(5, Range.Count(played, "sound target hit"));
         Assert.Equal("sound target fall", played.Split('\n').Last(l => l.StartsWith("sound target")));
         Assert.Equal("100", range.Label(Range.Score));
     }
