@@ -37,7 +37,7 @@ public class ExerciseTests
         range.Play("wait 2\n" + Range.Fire + "\nwait 0.5\nkey Escape\nwait 0.1");
         var screen = range.Screen();
         Assert.Contains("button 640,127 92x40 \"START\"", screen);
-        Assert.DoesNotContain("view target2", screen);
+        Assert.Empty(Physics.OverlapSphere(new Vector3(0, 1.6f, -25), 1));
         Assert.Equal("menu camera", Camera.main.gameObject.name);
         Assert.Equal("TOTAL:0", Range.Text(screen, "label 766,54 "));
     }

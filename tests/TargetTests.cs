@@ -20,6 +20,8 @@ public class TargetTests
         Assert.DoesNotContain("sound target hit", played);
         Assert.Equal("10", range.Label(Range.Score));
         Assert.Equal("0", range.Label(Range.HitPoints));
+        range.Play("wait 4");
+        Assert.Null(range.Seen("bullet hole(Clone)"));
     }
 
     [Fact]

@@ -48,5 +48,6 @@ public class WeaponTests
         Assert.Equal("10", range.Label(Range.Rounds));
         range.Play("wait 1.5");
         Assert.Equal("9", range.Label(Range.Rounds));
+        Assert.Null(range.Seen("explosion(Clone)"));
     }
 }
