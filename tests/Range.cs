@@ -79,4 +79,6 @@ sealed class Range
     // The objects of that name that stand up in the view, by their names.
     public string[] Standing(string name) => Screen().Split('\n').Where(l => l.StartsWith("view " + name) && int.Parse(l.Substring(l.LastIndexOf(',') + 1)) < 310)
         .Select(l => l.Substring(5, l.IndexOf(" at ") - 5)).ToArray();
+
+    public T Weapon<T>() where T : Component => (T)Camera.main.GetComponentInChildren(typeof(T));
 }
