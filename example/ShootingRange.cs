@@ -118,7 +118,7 @@ public static class ShootingRange
         target.targetType = type;
         // The pop-up types start down, as their wait-down clip shows them.
         target.funcKey = type >= 2 && type < 50 ? 0 : 1;
-        target.hole = (int)Math.Abs(x) % 2;
+        target.hole = type < 50 ? 0 : 1;
         target.dinamic = body.AddComponent<AudioSource>();
         target.targetUp = Sound("target up");
         target.targetFall = Sound("target fall");

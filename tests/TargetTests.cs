@@ -24,6 +24,18 @@ public class TargetTests
         Assert.Null(range.Seen("bullet hole(Clone)"));
     }
 
+    [Theory]
+    [InlineData("pump", 5, "bullet hole(Clone)", 11.2)]
+    [InlineData("svt40", 0, "bullet hole 2(Clone)", 1.1)]
+    public void ShotsSpreadByAccuracyAndLeaveTheHoleTypeOfTheTargets(string weapon, int set, string hole, double spread)
+    {
+        var range = new Range(weapon, set);
+        range.Start();
+        range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.05");
+        var (x, y) = range.Seen(hole).Value;
+        Assert.InRange(System.Math.Sqrt((x - 512) * (x - 512) + (y - 300) * (y - 300)), spread - 1.5, spread + 1.5);
+    }
+
     [Fact]
     public void StaticTargetsTakeTheirHitsAndFall()
     {
