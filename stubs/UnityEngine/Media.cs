@@ -16,6 +16,7 @@ namespace UnityEngine
     public class AnimationState
     {
         public float speed = 1;
+        internal string name;
         internal AnimationClip clip;
         internal float time;
         internal bool playing;
@@ -26,8 +27,8 @@ namespace UnityEngine
         List<AnimationState> states = new List<AnimationState>();
         Queue<string> queued = new Queue<string>();
 
-        public void AddClip(AnimationClip clip, string newName) => states.Add(new AnimationState { clip = clip });
-        public AnimationState this[string name] => states.FirstOrDefault(s => s.clip.name == name);
+        public void AddClip(AnimationClip clip, string newName) => states.Add(new AnimationState { name = newName, clip = clip });
+        public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public bool isPlaying => states.Any(s => s.playing);
 
         public bool Play(string animation)
@@ -72,7 +73,7 @@ namespace UnityEngine
 
         internal override void Cloned()
         {
-            states = states.Select(s => new AnimationState { clip = s.clip, speed = s.speed, time = s.time, playing = s.playing }).ToList();
+            states = states.Select(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed, time = s.time, playing = s.playing }).ToList();
             queued = new Queue<string>(queued);
         }
     }

@@ -94,7 +94,6 @@ namespace UnityEngine
     {
         public ContactPoint[] contacts;
         public Collider collider;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public class Rigidbody : Component
