@@ -286,9 +286,12 @@ public static class ShootingRange
         var muzzle = Make("muzzle flash", gun, new Vector3(0, 0, 0.6f));
         muzzle.AddComponent<Renderer>();
         Set(script, "muzle", muzzle);
-        Set(script, "SafetyLever", Make("safety lever", gun, Vector3.zero));
-        Set(script, "autoV3", new Vector3(0, 0, 45));
-        Set(script, "Sight", Make("sight", gun, Vector3.zero));
+        if (script is weapon_m_ASS rifle)
+        {
+            rifle.SafetyLever = Make("safety lever", gun, Vector3.zero);
+            rifle.autoV3 = new Vector3(0, 0, 45);
+        }
+        if (script is weapon_manager svt) svt.Sight = Make("sight", gun, Vector3.zero);
         if (script is weapon_m_RPG rpg)
         {
             rpg.Rocket = Make("rocket", gun, new Vector3(0, 0, 0.4f));

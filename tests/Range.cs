@@ -56,13 +56,18 @@ sealed class Range
         return line is null ? null : line.Substring(line.IndexOf('"') + 1).TrimEnd('"');
     }
 
+    // Each object of that name that the view shows, with its screen point.
+    public (string name, int x, int y)[] Views(string name) => Screen().Split('\n').Where(l => l.StartsWith("view " + name)).Select(l =>
+    {
+        var xy = l.Substring(l.LastIndexOf(' ') + 1).Split(',');
+        return (l.Substring(5, l.IndexOf(" at ") - 5), int.Parse(xy[0]), int.Parse(xy[1]));
+    }).ToArray();
+
     // The screen point where the view shows the object, or null.
     public (int x, int y)? Seen(string name)
     {
-        var line = Screen().Split('\n').FirstOrDefault(l => l.StartsWith("view " + name + " at "));
-        if (line is null) return null;
-        var xy = line.Substring(line.LastIndexOf(' ') + 1).Split(',');
-        return (int.Parse(xy[0]), int.Parse(xy[1]));
+        var views = Views(name + " at");
+        return views.Length == 0 ? null : (views[0].x, views[0].y);
     }
 
     // Drags on the touchpad, clear of the buttons, until the object stands in the middle of the view.
@@ -77,8 +82,7 @@ sealed class Range
     }
 
     // The objects of that name that stand up in the view, by their names.
-    public string[] Standing(string name) => Screen().Split('\n').Where(l => l.StartsWith("view " + name) && int.Parse(l.Substring(l.LastIndexOf(',') + 1)) < 310)
-        .Select(l => l.Substring(5, l.IndexOf(" at ") - 5)).ToArray();
+    public string[] Standing(string name) => Views(name).Where(v => v.y < 310).Select(v => v.name).ToArray();
 
     public T Weapon<T>() where T : Component => (T)Camera.main.GetComponentInChildren(typeof(T));
 }

@@ -104,7 +104,7 @@ public class RuleTests
         Assert.Equal(1, Range.Count(range.Play("wait 3.1"), "sound launch"));
         Assert.True(range.Seen("ufo(Clone)").Value.x > 512);
         Assert.Equal(1, Range.Count(range.Play("wait 5"), "sound launch"));
-        Assert.Contains(range.Screen().Split('\n'), l => l.StartsWith("view ufo(Clone) at ") && int.Parse(l.Split(' ')[3].Split(',')[0]) < 512);
+        Assert.Contains(range.Views("ufo(Clone)"), v => v.x < 512);
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class WeaponTests
         int shots = weapon == "ass" ? 2 : magazine;
         string played = "";
         for (int i = 0; i < shots; i++) played += range.Play(Range.Fire + "\nwait 0.9");
-        Assert.Equal(shots, played.Split('\n').Count(l => l == $"sound {weapon} fireSound"));
+        Assert.Equal(shots, Range.Count(played, $"sound {weapon} fireSound"));
         Assert.Equal((magazine - shots).ToString(), range.Label(Range.Magazine));
         Assert.Equal(weapon != "ass", range.Screen().Contains("label 20,420 90x90 \"!\""));
         range.Play(Range.Reload + "\nwait 3");
@@ -42,7 +42,7 @@ public class WeaponTests
         var range = new Range("rpg", 5);
         range.Start();
         var played = range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.5");
-        Assert.Equal(5, played.Split('\n').Count(l => l == "sound target fall"));
+        Assert.Equal(5, Range.Count(played, "sound target fall"));
         Assert.Contains("view explosion(Clone)", range.Screen());
         Assert.Equal("60", range.Label(Range.Score));
         Assert.Equal("10", range.Label(Range.Rounds));

@@ -43,12 +43,6 @@ namespace UnityEngine
 
         public static void Seed(int seed) => Random.generator = new System.Random(seed);
 
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
-
         // A prefab and its children stay out of the loop; Instantiate makes a live copy.
         public static void MakePrefab(GameObject gameObject) => gameObject.prefab = true;
 

@@ -163,8 +163,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 1024;
-        public static int height { get; internal set; } = 600;
+        public static int width => 1024;
+        public static int height => 600;
     }
 
     public class Material : Object { }
