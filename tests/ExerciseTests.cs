@@ -40,6 +40,7 @@ public class ExerciseTests
         Assert.Empty(Physics.OverlapSphere(new Vector3(0, 1.6f, -25), 1));
         Assert.Equal("menu camera", Camera.main.gameObject.name);
         Assert.Equal("TOTAL:0", Range.Text(screen, "label 766,54 "));
+        Assert.Equal(0, PlayerPrefs.GetInt("unload_shooting_range"));
     }
 
     [Fact]

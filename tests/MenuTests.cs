@@ -46,12 +46,14 @@ public class MenuTests
         Assert.Equal(" Best Score: 0", Range.Text(screen, "label 140,139 "));
     }
 
-    [Fact]
-    public void LeavingTheRangeWritesPrefsAndRestoresTheSkybox()
+    [Theory]
+    [InlineData("key Escape")]
+    [InlineData("touch 2 26 576\nlift 2")]
+    public void LeavingTheRangeWritesPrefsAndRestoresTheSkybox(string leave)
     {
         var range = new Range("ass", 5);
         Assert.Equal("range sky", RenderSettings.skybox.name);
-        range.Play("touch 1 952.8 364\nlift 1\nwait 0.5\nkey Escape");
+        range.Play("touch 1 952.8 364\nlift 1\nwait 0.5\n" + leave);
         var prefs = File.ReadAllText(range.prefs);
         Assert.Contains("shooting_range_achievements\tstring\t0,0,0,0", prefs);
         Assert.Contains("unload_shooting_range\tint\t1", prefs);

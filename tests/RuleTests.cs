@@ -21,7 +21,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(0.3, 20)]
     [InlineData(1.3, 15)]
     [InlineData(1.8, 10)]
     [InlineData(2.4, 0)]

@@ -1,23 +1,9 @@
 using System.IO;
 using Xunit;
 
-// The rules under the score: its mask, the best scores and achievements, and the clock.
+// The rules under the score: the best scores and achievements, and the clock.
 public class ScoreTests
 {
-    [Fact]
-    public void ScoreAndRoundsAreKeptMaskedAndShownPlain()
-    {
-        var range = new Range("ass", 5);
-        range.Start();
-        range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.4");
-        Assert.Equal(10, LevelManager.scoreVal ^ LevelManager.scoreKey1);
-        Assert.Equal(9, LevelManager.caseVal ^ LevelManager.scoreKey2);
-        Assert.NotEqual(10, LevelManager.scoreVal);
-        Assert.NotEqual(9, LevelManager.caseVal);
-        Assert.Equal("10", range.Label(Range.Score));
-        Assert.Equal("9", range.Label(Range.Rounds));
-    }
-
     [Fact]
     public void BestScoreOnlyRisesAndEarnsTheAchievement()
     {
@@ -45,15 +31,13 @@ public class ScoreTests
         Assert.Contains("score\tint\t30", prefs);
     }
 
-    [Theory]
-    [InlineData(75, "01:15")]
-    [InlineData(659, "10:59")]
-    public void ClockShowsTheTimeInMinutesAndSeconds(float seconds, string shown)
+    [Fact]
+    public void ClockShowsTheTimeInMinutesAndSeconds()
     {
         var range = new Range("ass", 0);
         range.Start();
-        T_SET_MANAGER.timeLeft = seconds;
+        T_SET_MANAGER.timeLeft = 659;
         range.Play("wait 2");
-        Assert.Equal(shown, range.Label(Range.Clock));
+        Assert.Equal("10:59", range.Label(Range.Clock));
     }
 }

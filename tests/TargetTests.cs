@@ -80,7 +80,7 @@ public class TargetTests
     [Fact]
     public void PropsAnswerHitsAndBlasts()
     {
-        var range = new Range("ass", 0);
+        var range = new Range("ass", "shooting_sound\tfloat\t1\n", new[] { 0 });
         range.Start();
         range.AimAt("crate");
         Assert.Contains("sound crate hit", range.Play(Range.Fire + "\nwait 0.4"));

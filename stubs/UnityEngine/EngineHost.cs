@@ -110,7 +110,7 @@ namespace UnityEngine
                 if (a.enabled) a.Advance(scaled);
             Drawn.Clear();
             Call("OnGUI");
-            touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+            touches.RemoveAll(t => t.phase == TouchPhase.Ended);
             for (int i = 0; i < touches.Count; i++)
                 touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = TouchPhase.Stationary };
             keys.Clear();

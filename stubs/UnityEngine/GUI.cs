@@ -4,9 +4,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal, Bold }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, UpperCenter, MiddleLeft, MiddleCenter }
 
     public class GUIStyleState
     {
@@ -40,7 +40,7 @@ namespace UnityEngine
 
         // The touches on the screen, in GUI points (from the top left).
         static Vector2[] Points(bool begun) => EngineHost.touches
-            .Where(t => begun ? t.phase == TouchPhase.Began : t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+            .Where(t => begun ? t.phase == TouchPhase.Began : t.phase != TouchPhase.Ended)
             .Select(t => new Vector2(t.position.x, Screen.height - t.position.y)).ToArray();
 
         public static void Label(Rect position, string text, GUIStyle style) => Draw("label", position, Quote(text));

@@ -87,7 +87,7 @@ namespace UnityEngine
 
         public void Play()
         {
-            if (enabled && gameObject.live && clip) EngineHost.Events.Add("sound " + clip.name);
+            if (enabled && gameObject.live && clip && volume > 0) EngineHost.Events.Add("sound " + clip.name);
         }
     }
 

@@ -6,20 +6,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public class Object
     {
         public string name = "";
         internal bool destroyed;
 
-        // A destroyed object compares equal to null and is false, as in Unity.
-        public static bool operator ==(Object a, Object b)
-        {
-            bool aNull = a is null || a.destroyed, bNull = b is null || b.destroyed;
-            return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
-        }
-        public static bool operator !=(Object a, Object b) => !(a == b);
+        // A destroyed object is false, as in Unity.
         public static implicit operator bool(Object o) => !(o is null || o.destroyed);
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => EngineHost.Instantiate(original, position, rotation);
@@ -158,7 +152,6 @@ namespace UnityEngine
     {
         internal static System.Random generator = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-        public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
 
     public static class Screen

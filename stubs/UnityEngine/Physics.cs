@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         PhysicMaterial own;
-        public PhysicMaterial material { get => own ??= new PhysicMaterial { name = "Default" }; set => own = value; }
+        public PhysicMaterial material => own ??= new PhysicMaterial { name = "Default" };
 
         // The rigid body on its object or on the nearest parent that has one.
         internal Rigidbody attachedRigidbody
@@ -33,10 +33,9 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public Vector3 size = new Vector3(1, 1, 1);
 
-        Vector3 ToLocal(Vector3 point) => Quaternion.Inverse(transform.rotation) * (point - transform.TransformPoint(center));
+        Vector3 ToLocal(Vector3 point) => Quaternion.Inverse(transform.rotation) * (point - transform.position);
 
         // A ray that starts inside the box does not hit it.
         internal override bool Intersect(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
@@ -70,7 +69,7 @@ namespace UnityEngine
         {
             Vector3 l = ToLocal(point), half = size / 2;
             var c = new Vector3(Mathf.Clamp(l.x, -half.x, half.x), Mathf.Clamp(l.y, -half.y, half.y), Mathf.Clamp(l.z, -half.z, half.z));
-            return transform.TransformPoint(center) + transform.rotation * c;
+            return transform.position + transform.rotation * c;
         }
     }
 
@@ -93,13 +92,11 @@ namespace UnityEngine
     public class Collision
     {
         public ContactPoint[] contacts;
-        public Collider collider;
     }
 
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
         public float mass = 1;
         public Vector3 velocity = Vector3.zero;
         Collider touching;
@@ -135,7 +132,7 @@ namespace UnityEngine
         internal void Step()
         {
             if (isKinematic) return;
-            if (useGravity) velocity = velocity + new Vector3(0, -9.81f, 0) * Physics.step;
+            velocity = velocity + new Vector3(0, -9.81f, 0) * Physics.step;
             Vector3 move = velocity * Physics.step;
             if (move.magnitude < 1e-6f) return;
             if (!Physics.Cast(transform.position, move, move.magnitude, this, out var hit))
@@ -147,10 +144,9 @@ namespace UnityEngine
             velocity = Vector3.zero;
             if (hit.collider == touching) return;
             touching = hit.collider;
-            var own = colliders.FirstOrDefault();
             var contact = new[] { new ContactPoint { point = hit.point, normal = hit.normal } };
-            EngineHost.SendAll(gameObject, "OnCollisionEnter", new Collision { collider = hit.collider, contacts = contact });
-            var back = new Collision { collider = own, contacts = new[] { new ContactPoint { point = hit.point, normal = -hit.normal } } };
+            EngineHost.SendAll(gameObject, "OnCollisionEnter", new Collision { contacts = contact });
+            var back = new Collision { contacts = new[] { new ContactPoint { point = hit.point, normal = -hit.normal } } };
             EngineHost.SendAll(hit.collider.gameObject, "OnCollisionEnter", back);
             if (hit.rigidbody && hit.rigidbody.gameObject != hit.collider.gameObject) EngineHost.SendAll(hit.rigidbody.gameObject, "OnCollisionEnter", back);
         }
