@@ -30,7 +30,7 @@ sealed class Range
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
         EngineHost.Reset();
         EngineHost.Seed(7);
-        manager = ShootingRange.Build(weapon, sets.Length > 0 ? sets : new[] { 3, 5, 7, 0 });
+        manager = ShootingRange.Build(weapon, sets);
         Play("wait 0.2");
     }
 

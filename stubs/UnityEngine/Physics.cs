@@ -13,8 +13,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        PhysicMaterial own;
-        public PhysicMaterial material => own ??= new PhysicMaterial { name = "Default" };
+        public PhysicMaterial material { get; } = new PhysicMaterial();
 
         // The rigid body on its object or on the nearest parent that has one.
         internal Rigidbody attachedRigidbody
@@ -116,17 +115,8 @@ namespace UnityEngine
 
         internal IEnumerable<Collider> colliders => Physics.All().Where(c => c.attachedRigidbody == this);
 
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            Vector3 best = transform.position;
-            float bestDistance = float.PositiveInfinity;
-            foreach (var c in colliders)
-            {
-                var p = c.ClosestPoint(position);
-                if (Vector3.Distance(p, position) < bestDistance) { best = p; bestDistance = Vector3.Distance(p, position); }
-            }
-            return best;
-        }
+        public Vector3 ClosestPointOnBounds(Vector3 position) =>
+            colliders.Select(c => c.ClosestPoint(position)).DefaultIfEmpty(transform.position).MinBy(p => Vector3.Distance(p, position));
 
         // One fixed step: gravity, then a sweep along the motion so that a fast body cannot pass through a collider.
         internal void Step()
