@@ -361,7 +361,7 @@ public class Target : MonoBehaviour
 	public void Type54_Fall()
 		{
 		T_SET_MANAGER.actionCounter = 10;
-		Destroy(copyUFO);
+		Destroy(copySPY);
 		
 		actionCounter = 0;
 		funcKey = 0;
@@ -498,7 +498,7 @@ public class weapon_m_ASS : MonoBehaviour
 					}
 			
 			
-				if (actionCounter >= 5)
+				if (actionCounter == 5)
 					{
 					if(  iron_zoom )
 						{
@@ -515,7 +515,7 @@ public class weapon_m_ASS : MonoBehaviour
 					}
 			
 			
-				if (actionCounter >= 5)
+				if (actionCounter == 5)
 					{
 					if(  iron_zoom )
 						{

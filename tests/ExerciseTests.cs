@@ -41,6 +41,13 @@ public class ExerciseTests
         Assert.Equal("menu camera", Camera.main.gameObject.name);
         Assert.Equal("TOTAL:0", Range.Text(screen, "label 766,54 "));
         Assert.Equal(0, PlayerPrefs.GetInt("unload_shooting_range"));
+
+        // Aborted while paused: game time and the look run again, and Escape on the menu leaves the range.
+        range.Start();
+        range.Play(Range.Pause + "\nkey Escape\nwait 0.5\nkey Escape");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Mlook.paus);
+        Assert.Equal(1, PlayerPrefs.GetInt("unload_shooting_range"));
     }
 
     [Fact]

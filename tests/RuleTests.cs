@@ -54,6 +54,8 @@ public class RuleTests
     public void Rule7RaisesTheNextTargetWhenOneHasTakenFiveHits()
     {
         var range = new Range("svt40", 7);
+        // The rule picks the first target at random: this seed picks a fixed one, as the moving one is hard to hit five times.
+        EngineHost.Seed(4);
         range.Start();
         range.Play("wait 0.7");
         var up = range.Standing("target7").Single();

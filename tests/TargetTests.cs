@@ -24,6 +24,18 @@ public class TargetTests
         Assert.Null(range.Seen("bullet hole(Clone)"));
     }
 
+    [Fact]
+    public void ShotScoresWhenTheEmitterHasNoHitParticles()
+    {
+        var range = new Range("svt40", 5);
+        UnityEngine.Object.Destroy(range.manager.FPCweapon.transform.GetComponentInChildren(typeof(ParticleEmitter)));
+        range.Play("wait 0.1");
+        range.Start();
+        var played = range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.1");
+        Assert.DoesNotContain("particles at", played);
+        Assert.Equal("10", range.Label(Range.Score));
+    }
+
     [Theory]
     [InlineData("pump", 5, "bullet hole(Clone)", 11.2)]
     [InlineData("svt40", 0, "bullet hole 2(Clone)", 1.1)]

@@ -37,6 +37,19 @@ public class WeaponTests
     }
 
     [Fact]
+    public void RocketsFireNoMoreThanTheRoundsLeft()
+    {
+        var range = new Range("rpg", 5);
+        range.Start();
+        LevelManager.caseVal = 1 ^ LevelManager.scoreKey2;
+        // The last round fired scoped, a reload at once and aiming again: the launcher is loaded before that round is counted.
+        var played = range.Play(Range.Aim + "\nwait 1\ntouch 2 949 455\nlift 2\nwait 0.2\ntouch 6 65 465\nlift 6\n" + Range.Aim
+            + "\nwait 1.1667\n" + Range.Fire + "\nwait 2");
+        Assert.Equal(1, Range.Count(played, "sound rpg fireSound"));
+        Assert.Equal("0", range.Label(Range.Rounds));
+    }
+
+    [Fact]
     public void RocketExplodesOnWhatItMeetsAndHitsTheTargetsAround()
     {
         var range = new Range("rpg", 5);

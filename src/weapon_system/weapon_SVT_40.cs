@@ -131,7 +131,7 @@ if(actionCounter==5){
 
 
 
-if(actionCounter>=5){
+if(actionCounter==5){
 	
 
 	

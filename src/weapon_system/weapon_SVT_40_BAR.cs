@@ -132,7 +132,7 @@ if(actionCounter==5){
 
 
 
-if(actionCounter>=5){
+if(actionCounter==5){
 	
 
 	

@@ -131,8 +131,8 @@ public class LevelManager : MonoBehaviour
 	public Texture2D menuTexture11;
 	public Texture2D semiTexture;
 	public Texture2D autoTexture;
-	private float pH = Screen.height / 600.0f;
-	private float pW = Screen.width / 1024.0f;
+	private float pH;
+	private float pW;
 	[NonSerialized]
 	public static int scoreKey1;
 	[NonSerialized]
@@ -153,6 +153,8 @@ public class LevelManager : MonoBehaviour
 
 	public virtual void Awake()
 	{
+		pH = Screen.height / 600.0f;
+		pW = Screen.width / 1024.0f;
 		List.enabled = false;
 		scoreKey1 = UnityEngine.Random.Range(0, 100);
 		scoreKey2 = UnityEngine.Random.Range(0, 100);
@@ -288,6 +290,8 @@ public class LevelManager : MonoBehaviour
 				cameraMain.enabled = true;
 				dinamic.enabled = true;
 				pause = false;
+				Time.timeScale = 1;
+				Mlook.paus = false;
 				hitCount = 0;
 				actionCounter = 0;
 				caseCount = 0;
@@ -497,19 +501,19 @@ public class LevelManager : MonoBehaviour
 					GUI.Label(new Rect(140 * pH, 139 * pH, 400 * pH, 20 * pH), " Получи " + this.achivPoint1.ToString() + " очков  для ачивмента", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal2 ^ scoreKey1) <= 2)
+				if (Target.Length > 1 && (exirsisVal2 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 196 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index2 + 20], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 251 * pH, 400 * pH, 20 * pH), " Получи " + this.achivPoint2.ToString() + " очков  для ачивмента", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal3 ^ scoreKey1) <= 2)
+				if (Target.Length > 2 && (exirsisVal3 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 308 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index3 + 20], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 363 * pH, 400 * pH, 20 * pH), " Получи " + this.achivPoint3.ToString() + " очков  для ачивмента", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal4 ^ scoreKey1) <= 2)
+				if (Target.Length > 3 && (exirsisVal4 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 420 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index4 + 20], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 475 * pH, 400 * pH, 20 * pH), " Получи " + this.achivPoint4.ToString() + " очков  для ачивмента", menuInfo5);
@@ -528,19 +532,19 @@ public class LevelManager : MonoBehaviour
 					GUI.Label(new Rect(140 * pH, 139 * pH, 400 * pH, 20 * pH), " Earn " + this.achivPoint1.ToString() + " points for achievement", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal2 ^ scoreKey1) <= 2)
+				if (Target.Length > 1 && (exirsisVal2 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 196 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index2], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 251 * pH, 400 * pH, 20 * pH), " Earn " + this.achivPoint2.ToString() + " points for achievement", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal3 ^ scoreKey1) <= 2)
+				if (Target.Length > 2 && (exirsisVal3 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 308 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index3], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 363 * pH, 400 * pH, 20 * pH), " Earn " + this.achivPoint3.ToString() + " points for achievement", menuInfo5);
 				}
 
-				if (Target.Length > 0 && (exirsisVal4 ^ scoreKey1) <= 2)
+				if (Target.Length > 3 && (exirsisVal4 ^ scoreKey1) <= 2)
 				{
 					GUI.Label(new Rect(140 * pH, 420 * pH, 400 * pH, 70 * pH), TargertInfo.buttonInfo[info_index4], menuInfo5);
 					GUI.Label(new Rect(140 * pH, 475 * pH, 400 * pH, 20 * pH), " Earn " + this.achivPoint4.ToString() + " points for achievement", menuInfo5);

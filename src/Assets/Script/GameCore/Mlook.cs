@@ -25,7 +25,6 @@ public class Mlook : MonoBehaviour
 	private static uint[] btnFlags = new uint[6];
 	private static TOUCH_BTN_STATE[] btnState = new TOUCH_BTN_STATE[6];
 	private static int stateFrame = -1;
-	private static int drawFrame = -1;
 	private const float minimumY = -60;
 	private const float maximumY = 60;
 	private static GUIStyle flagStyle = new GUIStyle();
@@ -153,10 +152,10 @@ public class Mlook : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (drawFrame == Time.frameCount || paus || LevelManager.actionCounter == 0)
+		// The camera's Mlook alone draws the buttons, at each of the frame's GUI events.
+		if (!GetComponent<Camera>() || paus || LevelManager.actionCounter == 0)
 			return;
 
-		drawFrame = Time.frameCount;
 		flagStyle.fontSize = (int)(40 * Screen.height / 600.0f);
 		flagStyle.normal.textColor = Color.red;
 		flagStyle.alignment = TextAnchor.MiddleCenter;

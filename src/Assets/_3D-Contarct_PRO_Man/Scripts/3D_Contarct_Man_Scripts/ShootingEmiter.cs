@@ -39,7 +39,8 @@ public class ShootingEmiter : MonoBehaviour
         transform.localEulerAngles = new Vector3(0, this.delta, 0);
         int v = UnityEngine.Random.Range(0, 100);
         rayEmitBase.transform.Rotate(0, 0, v);
-        this.hitParticles.emit = false;
+        if (this.hitParticles)
+            this.hitParticles.emit = false;
         if (actionCounter == 1)
         {
             LevelManager.hitPoint = 0;
@@ -58,7 +59,8 @@ public class ShootingEmiter : MonoBehaviour
             {
                 hit.rigidbody.AddForceAtPosition(this.shotForce * forward, hit.point);
                 hit.collider.SendMessageUpwards("ApplyHit", this.damage, SendMessageOptions.DontRequireReceiver);
-                this.hitParticles.emit = true;
+                if (this.hitParticles)
+                    this.hitParticles.emit = true;
             }
             else
                 LevelManager.hitPoint = 0;

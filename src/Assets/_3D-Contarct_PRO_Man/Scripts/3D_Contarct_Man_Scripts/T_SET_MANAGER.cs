@@ -194,8 +194,8 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 0)
                     {
                         LevelManager.fireTip = 2;
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
+                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
                         this.newActionCounter.actionCounter = 2;
                         actionCounter = 2;
                         counter = 1;
@@ -209,8 +209,8 @@ public class T_SET_MANAGER : MonoBehaviour
                 if (this.actionDelley > 3)
                     if (actionCounter == 10) //Отсчитавыается задержка
                     {
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
+                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
                         this.newActionCounter.actionCounter = 2;
                         actionCounter = 3;
                     }

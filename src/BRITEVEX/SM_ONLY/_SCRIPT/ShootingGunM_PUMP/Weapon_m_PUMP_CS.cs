@@ -126,7 +126,7 @@ public class weapon_m_PUMP : MonoBehaviour
                 this.P1_fire();
         }
         
-        if(this.actionCounter >= 5)
+        if(this.actionCounter == 5)
         {
             if(zoomActivated == true)
             {

@@ -56,6 +56,8 @@ public class weapon_m_RPG : MonoBehaviour
     public  float minSens;
     public  int p2fireFlag;
     private int tormoz;
+    // Rounds fired whose shared count Event4 has yet to take.
+    private int pendingCases;
 
     public weapon_m_RPG()
     {
@@ -126,12 +128,12 @@ public class weapon_m_RPG : MonoBehaviour
         
         }
         
-        if((this.actionCounter == 0) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0) && (this.actionDelley >= (this.fireRate / 180)) && (fireDown == true))
+        if((this.actionCounter == 0) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases) && (this.actionDelley >= (this.fireRate / 180)) && (fireDown == true))
         {
                 this.P1_fire();
         }
         
-        if(this.actionCounter >= 5)
+        if(this.actionCounter == 5)
         {
             if(zoomActivated == true)
             {
@@ -140,7 +142,7 @@ public class weapon_m_RPG : MonoBehaviour
                     HandsWawing.timeCount = UnityEngine.Time.time;
                 }
             
-                if(((fireDown == true) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0)) && (this.actionDelley >= (this.fireRate / 180)))
+                if(((fireDown == true) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases)) && (this.actionDelley >= (this.fireRate / 180)))
                 {
                         this.P2_fire();
                 }
@@ -166,6 +168,7 @@ public class weapon_m_RPG : MonoBehaviour
     public virtual void decrement_ammo()
     {
         this.caseCounter--;
+        this.pendingCases++;
         if(this.caseCounter > 0)
         {
             return;
@@ -436,6 +439,7 @@ public class weapon_m_RPG : MonoBehaviour
 
     public virtual void Event4()
     {
+        this.pendingCases--;
         LevelManager.caseVal = (LevelManager.caseVal ^ LevelManager.scoreKey2) - 1 ^ LevelManager.scoreKey2;
     }
 
