@@ -420,6 +420,4 @@ public void Event2(){
 	actionCounter=5;
 }
 
-
-public void Main(){}
 }

@@ -409,6 +409,4 @@ public void Event2(){
 public void Event3(){
 	fovKey=2;
 }
-
-public void Main(){}
 }

@@ -24,8 +24,4 @@ public class MovingTargetZone : MonoBehaviour
             LevelManager.hitCount++;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

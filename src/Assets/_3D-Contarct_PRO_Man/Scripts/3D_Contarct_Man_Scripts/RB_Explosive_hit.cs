@@ -23,8 +23,4 @@ public class RB_Explosive_hit : MonoBehaviour
     {
         GetComponent<Rigidbody>().isKinematic = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

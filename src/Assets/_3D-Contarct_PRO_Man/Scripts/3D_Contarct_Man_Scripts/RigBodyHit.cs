@@ -25,8 +25,4 @@ public class RigBodyHit : MonoBehaviour
             dinamic.Play();
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

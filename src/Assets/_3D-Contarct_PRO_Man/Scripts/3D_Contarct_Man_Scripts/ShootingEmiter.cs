@@ -22,10 +22,6 @@ public class ShootingEmiter : MonoBehaviour
         this.damage = 1;
     }
 
-    static ShootingEmiter()
-    {
-    }
-
     public virtual void Start()
     {
         this.hitParticles = ((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter)));
@@ -83,9 +79,5 @@ public class ShootingEmiter : MonoBehaviour
                 this.hitParticles.Emit();
         }
         actionCounter = 0;
-    }
-
-    public virtual void Main()
-    {
     }
 }

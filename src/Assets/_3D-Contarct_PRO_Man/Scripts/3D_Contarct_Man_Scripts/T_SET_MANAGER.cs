@@ -24,10 +24,6 @@ public class T_SET_MANAGER : MonoBehaviour
         this.setIndex = 1;
     }
 
-    static T_SET_MANAGER()
-    {
-    }
-
     public virtual void Awake()
     {
         tarT = targetType;
@@ -399,9 +395,5 @@ public class T_SET_MANAGER : MonoBehaviour
         }
         //level_h9
 
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -4,9 +4,6 @@ using UnityEngine;
 [Serializable]
 public class TargertInfo : MonoBehaviour
 {
-    public TargertInfo()
-    {
-    }
     public static string[] buttonInfo = new string[50];
 
     public virtual void Start()
@@ -65,10 +62,6 @@ public class TargertInfo : MonoBehaviour
     }
 
     public virtual void Update()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }

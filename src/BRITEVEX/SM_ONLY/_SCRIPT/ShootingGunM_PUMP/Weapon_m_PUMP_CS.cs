@@ -424,8 +424,4 @@ public class weapon_m_PUMP : MonoBehaviour
         fovKey = 2;
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -443,8 +443,4 @@ public class weapon_m_RPG : MonoBehaviour
         LevelManager.caseVal = (LevelManager.caseVal ^ LevelManager.scoreKey2) - 1 ^ LevelManager.scoreKey2;
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class DestroyCollider : MonoBehaviour {
 
-	public DestroyCollider () {}
-
 	public virtual void  
 		Start (){
 		
@@ -23,9 +21,5 @@ public class DestroyCollider : MonoBehaviour {
 	public virtual void  KillCollider (){
 		GetComponent<Collider>().enabled = false;
 		Destroy (gameObject);
-	}
-	public virtual void  
-		Main (){
-		
 	}
 }

@@ -21,6 +21,4 @@ public class DestroyExplosion : MonoBehaviour {
 		transform.DetachChildren();
 		Destroy(gameObject);
 	}
-	public virtual void  Main (){
-	}
 }

@@ -5,8 +5,6 @@ public class DestroyPlayer : MonoBehaviour {
 	public GameObject blood;
 	private int actionCounter;
 	
-	public DestroyPlayer (){}
-	
 	public virtual void  Start (){
 		blood.GetComponent<Renderer>().enabled = false;
 		actionCounter = 0;
@@ -29,8 +27,5 @@ public class DestroyPlayer : MonoBehaviour {
 				
 			LevelManager.caseVal = 1 ^ LevelManager.scoreKey2;
 		}
-	}
-	
-	public virtual void  Main (){
 	}
 }

@@ -3,13 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class DestroyPrefab : MonoBehaviour {
 	
-	public DestroyPrefab (){}
-	
 	public virtual void  Start (){}
 	
 	public virtual void  Update (){
 		if (LevelManager.actionCounter == 0) Destroy (gameObject);
-	}
-	public virtual void  Main (){
 	}
 }

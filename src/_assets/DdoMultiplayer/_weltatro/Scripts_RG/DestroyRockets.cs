@@ -50,6 +50,4 @@ public class DestroyRockets : MonoBehaviour {
 		transform.DetachChildren();
 		Destroy(gameObject);
 	}
-	public virtual void  Main (){
-	}
 }

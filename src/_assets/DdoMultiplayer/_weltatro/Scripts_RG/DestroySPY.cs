@@ -33,7 +33,4 @@ public class DestroySPY : MonoBehaviour {
 		copy_RocketRG = (GameObject) Instantiate (RocketRG, transform.position, transform.rotation);
 		Destroy (gameObject);
 	}
-	public    virtual void  
-		Main (){
-		}
 	}

@@ -17,7 +17,4 @@ public class DestroyTarget : MonoBehaviour {
 		KillRocket (){
 		Destroy(gameObject);
 	}
-	public    virtual void  
-		Main (){
-		}
 	}

@@ -5,8 +5,6 @@ public class DestroyUFO : MonoBehaviour {
 	public GameObject expl;
 	private GameObject copyExpl;
 	
-	public DestroyUFO (){}
-	
 	public virtual void  Start (){}
 	
 	public virtual void  Update (){}
@@ -20,8 +18,5 @@ public class DestroyUFO : MonoBehaviour {
 			if (emitter) emitter.emit = false;
 			transform.DetachChildren();
 		}
-	}
-	public virtual void  Main (){
-
 	}
 }

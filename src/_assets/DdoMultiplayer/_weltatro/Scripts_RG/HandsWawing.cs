@@ -91,6 +91,4 @@ public class HandsWawing : MonoBehaviour {
 			counter = 0;
 		}
 	}
-	public virtual void  Main (){
-	}
 }
