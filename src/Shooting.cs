@@ -462,9 +462,9 @@ public class weapon_m_ASS : MonoBehaviour
 		bool holdFire = ( Mlook.get_btn_state(Mlook.BTN.FIRE) == TOUCH_BTN_STATE.HELD) || ( Mlook.get_btn_state(Mlook.BTN.FIRE) == TOUCH_BTN_STATE.MOVED);
 		bool iron_zoom = Mlook.zoom_activated;
 		bool zoom_disabled = Mlook.zoom_disabled;
-		bool duckBtn = Mlook.get_btn_state(Mlook.BTN.DUCK) == TOUCH_BTN_STATE.PRESSED;
-		bool semiBtn = Mlook.get_btn_state(Mlook.BTN.SEMI) == TOUCH_BTN_STATE.PRESSED;
-		bool reloadBtn = Mlook.get_btn_state(Mlook.BTN.RLD) == TOUCH_BTN_STATE.PRESSED;
+		bool breathBtn = Mlook.get_btn_state(Mlook.BTN.BREATH) == TOUCH_BTN_STATE.PRESSED;
+		bool fireModeBtn = Mlook.get_btn_state(Mlook.BTN.FIRE_MODE) == TOUCH_BTN_STATE.PRESSED;
+		bool reloadBtn = Mlook.get_btn_state(Mlook.BTN.RELOAD) == TOUCH_BTN_STATE.PRESSED;
 					
 		actionDelley += Time.deltaTime;
 		
@@ -478,7 +478,7 @@ public class weapon_m_ASS : MonoBehaviour
 		
 		
 		if(fireTypeFlag != LevelManager.fireTip) SemiAuto();
-		if (semiBtn) fireTypeFlag = 0;
+		if (fireModeBtn) fireTypeFlag = 0;
 		
 		
 		if(actionCounter == 0)
@@ -502,7 +502,7 @@ public class weapon_m_ASS : MonoBehaviour
 					{
 					if(  iron_zoom )
 						{
-						if(duckBtn) HandsWawing.timeCount = Time.time;
+						if(breathBtn) HandsWawing.timeCount = Time.time;
 						if(  touchFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /180) ) P2_fire();
 						}
 					}
@@ -519,7 +519,7 @@ public class weapon_m_ASS : MonoBehaviour
 					{
 					if(  iron_zoom )
 						{
-						if(duckBtn) HandsWawing.timeCount = Time.time;
+						if(breathBtn) HandsWawing.timeCount = Time.time;
 						if(  holdFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /640) ) P2_fire();
 						}
 					}
@@ -537,7 +537,7 @@ public class weapon_m_ASS : MonoBehaviour
 	
 	public void decrement_ammo(){
 	caseCounter--;
-	if (caseCounter <= 0) Mlook.set_btn_flag(Mlook.BTN.RLD, 1, true);
+	if (caseCounter <= 0) Mlook.set_btn_flag(Mlook.BTN.RELOAD, 1, true);
     }
 
 	public void FixedUpdate()
@@ -704,7 +704,7 @@ public class weapon_m_ASS : MonoBehaviour
 				Invoke("EventSound3",s_delley_5);
 				Invoke("EventSound4",s_delley_6);
 				Invoke("Event1",2.5f);
-				Mlook.set_btn_flag(Mlook.BTN.RLD, 1, false);
+				Mlook.set_btn_flag(Mlook.BTN.RELOAD, 1, false);
 				}
 			
 			HandsWawing.timeCount = Time.time;

@@ -77,17 +77,16 @@ public void Start(){
 			gun_dinamic.volume=PlayerPrefs.GetFloat("shooting_sound");
 			event_dinamic.volume=PlayerPrefs.GetFloat("shooting_sound");
 		}
-	Mlook.enable_bnt(Mlook.BTN.BTN3,false);
+	Mlook.enable_bnt(Mlook.BTN.FIRE_MODE,false);
 }
 public void Update(){
 
-			bool BTN_1=(Mlook.get_btn_state(Mlook.BTN.BTN1)==TOUCH_BTN_STATE.IN_PROGRESS || 
-						Mlook.get_btn_state(Mlook.BTN.BTN1)==TOUCH_BTN_STATE.RELEASED);
-			bool BTN_2=Mlook.zoom_activated;
-			bool BTN_3=Mlook.zoom_disabled;
-			bool BTN_4=(Mlook.get_btn_state(Mlook.BTN.BTN4)==TOUCH_BTN_STATE.IN_PROGRESS);
-			bool BTN_A=(Mlook.get_btn_state(Mlook.BTN.BTN3)==TOUCH_BTN_STATE.IN_PROGRESS);
-			bool BTN_R=(Mlook.get_btn_state(Mlook.BTN.BTN5)==TOUCH_BTN_STATE.IN_PROGRESS);
+			bool fireBtn=(Mlook.get_btn_state(Mlook.BTN.FIRE)==TOUCH_BTN_STATE.HELD || 
+						Mlook.get_btn_state(Mlook.BTN.FIRE)==TOUCH_BTN_STATE.RELEASED);
+			bool zoomActivated=Mlook.zoom_activated;
+			bool zoomDisabled=Mlook.zoom_disabled;
+			bool breathBtn=(Mlook.get_btn_state(Mlook.BTN.BREATH)==TOUCH_BTN_STATE.HELD);
+			bool reloadBtn=(Mlook.get_btn_state(Mlook.BTN.RELOAD)==TOUCH_BTN_STATE.HELD);
 
 actionDelley+=Time.deltaTime;	
 muzle.GetComponent<Renderer>().enabled=false;
@@ -104,14 +103,14 @@ if (minSens <= 0) minSens = 1;
 //1 POSITION
 //1. Switch to position 2
 if(actionCounter==0){
-	if(BTN_2){
+	if(zoomActivated){
 		P1_P2();
 	}
 
 }
 
 if(actionCounter==5){
-	if(BTN_3){
+	if(zoomDisabled){
 		P2_P1();
 	}
 
@@ -119,7 +118,7 @@ if(actionCounter==5){
 //2. Fire control 1 position
 		if(actionCounter==0&&(LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !(actionDelley<fireRate/180)){
 		
-			if (BTN_1) {
+			if (fireBtn) {
 				
 			
 				// WEAPON FIRES FROM P1
@@ -135,10 +134,10 @@ if(actionCounter==5){
 	
 
 	
-		if(BTN_2){
-			if(BTN_4) HandsWawing.timeCount=Time.time;
+		if(zoomActivated){
+			if(breathBtn) HandsWawing.timeCount=Time.time;
 			//1.1 fire if have bullet
-			if(BTN_1 && (LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !(actionDelley<fireRate/180)){ 
+			if(fireBtn && (LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !(actionDelley<fireRate/180)){ 
 				
 					
 P2_fire();
@@ -153,7 +152,7 @@ P2_fire();
 
 //5. Reload
 
-if(BTN_R && actionCounter==0){
+if(reloadBtn && actionCounter==0){
 	Reload();
 }
 
@@ -164,7 +163,7 @@ if(BTN_R && actionCounter==0){
 
 if (actionCounter == 5 && caseCounter <= 0) {
 	actionCounter = 0;
-	BTN_2 = false;
+	zoomActivated = false;
 	P2_P1();
 }
 
@@ -175,7 +174,7 @@ if (actionCounter == 5 && caseCounter <= 0) {
 public void decrement_ammo(){
 	caseCounter--;
 
-	if (caseCounter <= 0) Mlook.set_btn_flag(Mlook.BTN.BTN5, 1, true);
+	if (caseCounter <= 0) Mlook.set_btn_flag(Mlook.BTN.RELOAD, 1, true);
 }
 
 public void FixedUpdate(){
@@ -372,7 +371,7 @@ if( (LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !GetComponent<Animation
 			Invoke("EventSound4",s_delley_5);
 			Invoke("EventSound1",s_delley_6);
 			Invoke("Event1",1.8f);
-			Mlook.set_btn_flag(Mlook.BTN.BTN5,1,false);
+			Mlook.set_btn_flag(Mlook.BTN.RELOAD,1,false);
 		}
 
 

@@ -284,7 +284,7 @@ public class LevelManager : MonoBehaviour
 		if (actionCounter == 1)
 		{
 
-			if (Input.GetKey(KeyCode.Escape) || Mlook.get_btn_state(Mlook.BTN.BACK) == TOUCH_BTN_STATE.DOWN)
+			if (Input.GetKey(KeyCode.Escape) || Mlook.get_btn_state(Mlook.BTN.BACK) == TOUCH_BTN_STATE.PRESSED)
 			{
 				List.enabled = true;
 				cameraMain.enabled = true;
@@ -683,7 +683,7 @@ public class LevelManager : MonoBehaviour
 
 			if (weaponK == 1)
 			{
-				bool btnFireMode = (Mlook.get_btn_state(Mlook.BTN.LE) == TOUCH_BTN_STATE.DOWN);
+				bool btnFireMode = (Mlook.get_btn_state(Mlook.BTN.FIRE_MODE) == TOUCH_BTN_STATE.PRESSED);
 
 				if (btnFireMode && buttonDelley > 0.05f)
 				{

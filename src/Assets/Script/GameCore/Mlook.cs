@@ -8,11 +8,7 @@ public class Mlook : MonoBehaviour
 {
 	public enum BTN
 	{
-		FIRE, FIRE0 = FIRE, BTN1 = FIRE,
-		DUCK, ZOOM = DUCK, BTN4 = DUCK,
-		RLD, RELOAD = RLD, BTN5 = RLD,
-		SEMI, LE = SEMI, INV_ZOOM = SEMI, BTN3 = SEMI,
-		BACK
+		FIRE, BREATH, RELOAD, FIRE_MODE, BACK
 	}
 
 	private const int AIM = 5;

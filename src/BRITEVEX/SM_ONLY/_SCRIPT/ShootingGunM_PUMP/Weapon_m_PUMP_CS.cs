@@ -77,16 +77,16 @@ public class weapon_m_PUMP : MonoBehaviour
             this.event_dinamic.volume = PlayerPrefs.GetFloat("shooting_sound");
         }
         
-        Mlook.enable_bnt(Mlook.BTN.INV_ZOOM, false);
+        Mlook.enable_bnt(Mlook.BTN.FIRE_MODE, false);
     }
 
     public virtual void Update()
     {
-        bool fireDown = Mlook.get_btn_state(Mlook.BTN.FIRE0) == TOUCH_BTN_STATE.KEY_DOWN;
+        bool fireDown = Mlook.get_btn_state(Mlook.BTN.FIRE) == TOUCH_BTN_STATE.PRESSED;
         bool zoomActivated = Mlook.zoom_activated;
         bool zoomDisabled = Mlook.zoom_disabled;
-        bool zoomDown = Mlook.get_btn_state(Mlook.BTN.ZOOM) == TOUCH_BTN_STATE.KEY_DOWN;
-        bool reloadDown = Mlook.get_btn_state(Mlook.BTN.RELOAD) == TOUCH_BTN_STATE.KEY_DOWN;
+        bool breathDown = Mlook.get_btn_state(Mlook.BTN.BREATH) == TOUCH_BTN_STATE.PRESSED;
+        bool reloadDown = Mlook.get_btn_state(Mlook.BTN.RELOAD) == TOUCH_BTN_STATE.PRESSED;
         this.actionDelley = this.actionDelley + UnityEngine.Time.deltaTime;
         this.muzle.GetComponent<Renderer>().enabled = false;
         LevelManager.caseCount = this.caseCounter;
@@ -130,7 +130,7 @@ public class weapon_m_PUMP : MonoBehaviour
         {
             if(zoomActivated == true)
             {
-                if(zoomDown == true)
+                if(breathDown == true)
                 {
                     HandsWawing.timeCount = UnityEngine.Time.time;
                 }
