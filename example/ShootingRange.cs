@@ -150,7 +150,7 @@ public static class ShootingRange
         targets.Add(PopUp(root, 1, -3, -20));
         var bottle = PopUp(root, 50, 3, -20);
         bottle.hitValue = 1;
-        bottle.renderBody = bottle.transform.GetComponentInChildren(typeof(Renderer)).gameObject;
+        bottle.renderBody = bottle.transform.GetComponentInChildren<Renderer>().gameObject;
         bottle.hitParticles = bottle.gameObject.AddComponent<ParticleEmitter>();
         targets.Add(bottle);
         targets.Add(PopUp(root, 51, 6, -20));

@@ -398,8 +398,7 @@ public class Target_Zone : MonoBehaviour
 		{
 		if(damage >= 1)
 			{
-			Target targetComponent = targetBody.GetComponent<Target>();
-			targetComponent.actionCounter = 1;
+			targetBody.GetComponent<Target>().actionCounter = 1;
 			
 			LevelManager.scoreVal =  ((LevelManager.scoreVal ^ LevelManager.scoreKey1) + zoneValue) ^ LevelManager.scoreKey1;
 			LevelManager.hitPoint = zoneValue;
@@ -550,8 +549,7 @@ public class weapon_m_ASS : MonoBehaviour
 		
 		Mlook FPCScript = FPC.GetComponent<Mlook>();
 		Mlook CameraFPCScript = cameraFPC.GetComponent<Mlook>();
-		Mlook shootingCameraScript = cameraFPC.GetComponent<Mlook>();
-		shootingCameraScript.invertFlag = LevelManager.invFlag;
+		CameraFPCScript.invertFlag = LevelManager.invFlag;
 		
 		if(fovKey == 10)
 			{

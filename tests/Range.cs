@@ -84,5 +84,5 @@ sealed class Range
     // The objects of that name that stand up in the view, by their names.
     public string[] Standing(string name) => Views(name).Where(v => v.y < 310).Select(v => v.name).ToArray();
 
-    public T Weapon<T>() where T : Component => (T)Camera.main.GetComponentInChildren(typeof(T));
+    public T Weapon<T>() where T : Component => Camera.main.GetComponentInChildren<T>();
 }

@@ -28,7 +28,7 @@ public class TargetTests
     public void ShotScoresWhenTheEmitterHasNoHitParticles()
     {
         var range = new Range("svt40", 5);
-        UnityEngine.Object.Destroy(range.manager.FPCweapon.transform.GetComponentInChildren(typeof(ParticleEmitter)));
+        UnityEngine.Object.Destroy(range.manager.FPCweapon.transform.GetComponentInChildren<ParticleEmitter>());
         range.Play("wait 0.1");
         range.Start();
         var played = range.Play("wait 1.6\n" + Range.Fire + "\nwait 0.1");

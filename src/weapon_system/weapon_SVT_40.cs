@@ -184,10 +184,9 @@ Camera.main.fieldOfView=targetingFOV;
 float fovStep=(maxFOV-minFOV)/20;
 float sensStep = (maxSens-minSens)/20;
 
-Mlook mouse_look = (Mlook)FPC.GetComponent(typeof(Mlook));
-Mlook mouse_look2 = (Mlook)cameraFPC.GetComponent(typeof(Mlook));
-Mlook mouse_look3 = (Mlook)cameraFPC.GetComponent(typeof(Mlook));
-mouse_look3.invertFlag = LevelManager.invFlag;
+Mlook mouse_look = FPC.GetComponent<Mlook>();
+Mlook mouse_look2 = cameraFPC.GetComponent<Mlook>();
+mouse_look2.invertFlag = LevelManager.invFlag;
 
 if(fovKey==10){
 	mouse_look.sensitivityX=maxSens;

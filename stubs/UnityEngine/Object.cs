@@ -55,15 +55,14 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
 
         // Itself first, then its children that are no prefabs.
-        public Component GetComponentInChildren(Type type)
+        public T GetComponentInChildren<T>() where T : Component
         {
-            var own = GetComponent(type);
+            var own = GetComponent<T>();
             if (own) return own;
             foreach (var child in transform.children)
-                if (!child.gameObject.prefab && child.GetComponentInChildren(type) is Component c && c) return c;
+                if (!child.gameObject.prefab && child.GetComponentInChildren<T>() is T c && c) return c;
             return null;
         }
 

@@ -413,7 +413,7 @@ public class LevelManager : MonoBehaviour
 		List.enabled = false;
 		cameraMain.enabled = false;
 		dinamic.enabled = false;
-		GameObject g = (GameObject)Instantiate(this.Target[targetIndex], this.transform.position, this.transform.rotation);
+		Instantiate(this.Target[targetIndex], this.transform.position, this.transform.rotation);
 		GameObject o = (GameObject)Instantiate(FPCweapon, new Vector3(0.0f, 1.09f, -5.4f), this.transform.rotation);
 		Quaternion r = o.transform.rotation;
 		r.eulerAngles = new Vector3(0.0f, 180.0f, 0.0f);
@@ -554,9 +554,8 @@ public class LevelManager : MonoBehaviour
 				GUI.Label(new Rect(60 * pH, Screen.height - 49 * pH, 500 * pH, 50 * pH), "BACK TO DISASSEMBLY", menuInfo3);
 				GUI.Label(new Rect(Screen.width - 258 * pH, 285 * pH, 260 * pH, 25 * pH), "TOUCHPAD SENSITIVITY", tabloGameInfo2);
 				GUI.Label(new Rect(Screen.width - 258 * pH, 378 * pH, 260 * pH, 50 * pH), "TOUCHPAD SENSITIVITY\n  DURING AIMING", tabloGameInfo2);
-				var t = 0;
-				t = (bestVal1 ^ scoreKey3) + (bestVal2 ^ scoreKey3) + (bestVal3 ^ scoreKey3) + (bestVal4 ^ scoreKey3);
-				GUI.Label(new Rect(Screen.width - 258 * pH, 54 * pH, 260 * pH, 25 * pH), "TOTAL:" + t, tabloGameInfo2);
+				var total = (bestVal1 ^ scoreKey3) + (bestVal2 ^ scoreKey3) + (bestVal3 ^ scoreKey3) + (bestVal4 ^ scoreKey3);
+				GUI.Label(new Rect(Screen.width - 258 * pH, 54 * pH, 260 * pH, 25 * pH), "TOTAL:" + total, tabloGameInfo2);
 			}
 
 			GUI.Label(new Rect(11 * pH, 1 * pH, 500 * pH, 50 * pH), gunName, menuInfo2);
@@ -676,9 +675,8 @@ public class LevelManager : MonoBehaviour
 
 			if (T_SET_MANAGER.actionCounter == 11)
 			{
-				var f = T_SET_MANAGER.timeItog;
-				GUI.Label(new Rect(Screen.width / 2 - 140 * pH, 256 * pH, 180 * pH, 50 * pH), "TIME BONUS: " + f, menuInfo2);
-				GUI.Label(new Rect(Screen.width / 2 - 139 * pH, 255 * pH, 180 * pH, 50 * pH), "TIME BONUS: " + f, menuInfo1);
+				GUI.Label(new Rect(Screen.width / 2 - 140 * pH, 256 * pH, 180 * pH, 50 * pH), "TIME BONUS: " + T_SET_MANAGER.timeItog, menuInfo2);
+				GUI.Label(new Rect(Screen.width / 2 - 139 * pH, 255 * pH, 180 * pH, 50 * pH), "TIME BONUS: " + T_SET_MANAGER.timeItog, menuInfo1);
 			}
 
 			if (weaponK == 1)
@@ -698,24 +696,15 @@ public class LevelManager : MonoBehaviour
 				GUI.DrawTextureWithTexCoords(new Rect(Screen.width - 240 * pH, Screen.height - 60 * pH, 48 * pH, 48 * pH), LevelManager.fireTip == 1 ? semiTexture : autoTexture, new Rect(0, 0, 1, 1));
 			}
 
-			Texture2D btnPausemenu = null;
-			btnPausemenu = (Texture2D)Resources.Load("mobile/pause");
-			Texture2D btnPausemenu2 = null;
-			btnPausemenu2 = (Texture2D)Resources.Load("mobile/play");
-			Texture2D btnPausemenu3 = null;
-			btnPausemenu3 = (Texture2D)Resources.Load("mobile/breath_btn");
-			Texture2D btnPausemenu4 = null;
-			btnPausemenu4 = (Texture2D)Resources.Load("mobile/fire_btn");
-			Texture2D btnPausemenu5 = null;
-			btnPausemenu5 = (Texture2D)Resources.Load("mobile/menu_btn");
-			Texture2D btnPausemenu6 = null;
-			btnPausemenu6 = (Texture2D)Resources.Load("mobile/mode_btn");
-			Texture2D btnPausemenu7 = null;
-			btnPausemenu7 = (Texture2D)Resources.Load("mobile/reload_btn");
-			Texture2D btnPausemenu8 = null;
-			btnPausemenu8 = (Texture2D)Resources.Load("mobile/zoom_btn");
-			Texture2D touchpadIcon = null;
-			touchpadIcon = (Texture2D)Resources.Load("mobile/pad_icon");
+			Texture2D btnPausemenu = (Texture2D)Resources.Load("mobile/pause");
+			Texture2D btnPausemenu2 = (Texture2D)Resources.Load("mobile/play");
+			Texture2D btnPausemenu3 = (Texture2D)Resources.Load("mobile/breath_btn");
+			Texture2D btnPausemenu4 = (Texture2D)Resources.Load("mobile/fire_btn");
+			Texture2D btnPausemenu5 = (Texture2D)Resources.Load("mobile/menu_btn");
+			Texture2D btnPausemenu6 = (Texture2D)Resources.Load("mobile/mode_btn");
+			Texture2D btnPausemenu7 = (Texture2D)Resources.Load("mobile/reload_btn");
+			Texture2D btnPausemenu8 = (Texture2D)Resources.Load("mobile/zoom_btn");
+			Texture2D touchpadIcon = (Texture2D)Resources.Load("mobile/pad_icon");
 
 			if (GUI.Button(new Rect(Screen.width / 2 + 273 * pH, 14 * pH, 86 * pH, 86 * pH), "  ", menuInfo5))
 			{

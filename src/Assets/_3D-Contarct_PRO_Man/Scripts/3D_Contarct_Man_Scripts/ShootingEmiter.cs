@@ -24,17 +24,16 @@ public class ShootingEmiter : MonoBehaviour
 
     public virtual void Start()
     {
-        this.hitParticles = ((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter)));
+        this.hitParticles = GetComponentInChildren<ParticleEmitter>();
         if (this.hitParticles)
             this.hitParticles.emit = false;
     }
 
     public virtual void Update()
     {
-        this.delta = acuracy * (0.1f);
+        this.delta = acuracy * 0.1f;
         transform.localEulerAngles = new Vector3(0, this.delta, 0);
-        int v = UnityEngine.Random.Range(0, 100);
-        rayEmitBase.transform.Rotate(0, 0, v);
+        rayEmitBase.transform.Rotate(0, 0, UnityEngine.Random.Range(0, 100));
         if (this.hitParticles)
             this.hitParticles.emit = false;
         if (actionCounter == 1)
@@ -47,7 +46,7 @@ public class ShootingEmiter : MonoBehaviour
     public virtual void FireOneShot()
     {
         var forward = transform.TransformDirection(Vector3.forward);
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         Debug.DrawLine(this.transform.position, forward * (this.shotRange), Color.red);
         if (Physics.Raycast(this.transform.position, forward, out hit))
         {
@@ -60,22 +59,22 @@ public class ShootingEmiter : MonoBehaviour
             }
             else
                 LevelManager.hitPoint = 0;
-            if (hit.collider && ((hit.collider.material.dynamicFriction) > (0.1f)))
+            if (hit.collider && hit.collider.material.dynamicFriction > 0.1f)
             {
-                var newHole1 = Quaternion.FromToRotation(Vector3.up, hit.normal);
-                Transform hole1_1 = null;
+                var holeRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
+                Transform hole = null;
                 if (Target.holeType == 0)
-                    hole1_1 = Instantiate(this.buletsHole, hit.point, newHole1) as Transform;
+                    hole = Instantiate(this.buletsHole, hit.point, holeRotation) as Transform;
                 if (Target.holeType == 1)
-                    hole1_1 = Instantiate(this.buletsHole2, hit.point, newHole1) as Transform;
-                hole1_1.parent = hit.transform;
+                    hole = Instantiate(this.buletsHole2, hit.point, holeRotation) as Transform;
+                hole.parent = hit.transform;
             }
         }
         if (this.hitParticles)
         {
             this.hitParticles.transform.position = hit.point;
             this.hitParticles.transform.rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
-            if (hit.collider && !((hit.collider.material.dynamicFriction) <= (0.1f)))
+            if (hit.collider && hit.collider.material.dynamicFriction > 0.1f)
                 this.hitParticles.Emit();
         }
         actionCounter = 0;

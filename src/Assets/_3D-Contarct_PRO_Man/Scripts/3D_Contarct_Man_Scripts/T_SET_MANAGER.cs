@@ -8,7 +8,6 @@ public class T_SET_MANAGER : MonoBehaviour
     public int targetType;
     public static int actionCounter;
     int setIndex;
-    Target newActionCounter;
     public static int tarT;
     public int contrIndex;
     float actionDelley;
@@ -64,8 +63,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 2)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0; 
                     }
             if (LevelManager.caseCount == 0)
@@ -101,11 +99,10 @@ public class T_SET_MANAGER : MonoBehaviour
                 if (this.actionDelley > 3)
                     if (actionCounter == 1)
                     {
-                        for (var fg = 0; fg < this.setElement.Length; fg++) //Расставляем элементы в одну линию
+                        for (var i = 0; i < this.setElement.Length; i++) //Расставляем элементы в одну линию
                         {
-                            this.newActionCounter = ((Target)this.setElement[fg].GetComponent(typeof(Target)));
-                            this.newActionCounter.actionCounter = 2;
-                            if (fg == this.setElement.Length - 1)
+                            this.setElement[i].GetComponent<Target>().actionCounter = 2;
+                            if (i == this.setElement.Length - 1)
                             {
                                 actionCounter = 10;
                                 counter = 0;
@@ -119,12 +116,12 @@ public class T_SET_MANAGER : MonoBehaviour
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) <= 0)
                 {
                     timeItog = Mathf.RoundToInt(timeLeft);
-                    var lent_0 = this.setElement.Length;
-                    if (timeItog > (lent_0 * 4))
+                    var setLength = this.setElement.Length;
+                    if (timeItog > (setLength * 4))
                         timeItog = 0;
-                    else if (timeItog > (lent_0 * 3))
+                    else if (timeItog > (setLength * 3))
                         timeItog = 10;
-                    else if (timeItog > (lent_0 * 2))
+                    else if (timeItog > (setLength * 2))
                         timeItog = 15;
                     else
                         timeItog = 20;
@@ -158,11 +155,10 @@ public class T_SET_MANAGER : MonoBehaviour
                         }
             if (actionCounter == 2)
             {
-                for (var che1 = setIndex; che1 < setIndex + 5; che1++)
+                for (var i = setIndex; i < setIndex + 5; i++)
                 {
-                    this.newActionCounter = ((Target)this.setElement[che1].GetComponent(typeof(Target)));
-                    this.newActionCounter.actionCounter = 2;
-                    if (che1 == setIndex + 4)
+                    this.setElement[i].GetComponent<Target>().actionCounter = 2;
+                    if (i == setIndex + 4)
                     {
                         actionCounter = 3;
                         actionDelley = 0;
@@ -191,8 +187,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     {
                         LevelManager.fireTip = 2;
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionCounter = 2;
                         counter = 1;
                         timeLeft = 0;
@@ -206,8 +201,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 10) //Отсчитавыается задержка
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionCounter = 3;
                     }
             if (actionCounter == 4)//Обработка случая выстрела в НЕ нужную цель
@@ -268,8 +262,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 2)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                     }
             if (LevelManager.caseCount == 0)
@@ -296,8 +289,7 @@ public class T_SET_MANAGER : MonoBehaviour
                 if (this.actionDelley > 5)
                     if (actionCounter == 0)
                     {
-                        this.newActionCounter = ((Target)this.setElement[0].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[0].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                     }
             if (LevelManager.caseCount == 0)
@@ -312,16 +304,14 @@ public class T_SET_MANAGER : MonoBehaviour
                 if (this.actionDelley > 5)
                     if (actionCounter == 0)
                     {
-                        this.newActionCounter = ((Target)this.setElement[0].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[0].GetComponent<Target>().actionCounter = 2;
                         actionCounter = 1;
                     }
             if (LevelManager.caseCount > 0)
                 if (this.actionDelley > 10)
                     if (actionCounter == 1)
                     {
-                        this.newActionCounter = ((Target)this.setElement[1].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[1].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                         actionCounter = 0;
                     }
@@ -341,8 +331,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 0)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                         actionCounter = 1;
                     }
@@ -351,8 +340,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 1)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                         actionCounter = 1;
                     }
@@ -372,8 +360,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 0)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                         actionCounter = 1;
                     }
@@ -382,8 +369,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     if (actionCounter == 1)
                     {
                         setIndex = UnityEngine.Random.Range(0, this.setElement.Length);
-                        this.newActionCounter = ((Target)this.setElement[setIndex].GetComponent(typeof(Target)));
-                        this.newActionCounter.actionCounter = 2;
+                        this.setElement[setIndex].GetComponent<Target>().actionCounter = 2;
                         actionDelley = 0;
                         actionCounter = 1;
                     }

@@ -104,14 +104,14 @@ public class weapon_m_RPG : MonoBehaviour
                 this.minSens = 1;
         }
         
-        if(zoomDisabled == true)
+        if(zoomDisabled)
         {
                 this.p2fireFlag = 0;
         }
         
         if(this.actionCounter == 0)
         {
-            if(zoomActivated == true)
+            if(zoomActivated)
             {
                     this.P1_P2();
             }
@@ -120,7 +120,7 @@ public class weapon_m_RPG : MonoBehaviour
         
         if(this.actionCounter == 5)
         {
-            if(zoomDisabled == true)
+            if(zoomDisabled)
             {
                 this.P2_P1();
                 this.p2fireFlag = 0;
@@ -128,21 +128,21 @@ public class weapon_m_RPG : MonoBehaviour
         
         }
         
-        if((this.actionCounter == 0) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases) && (this.actionDelley >= (this.fireRate / 180)) && (fireDown == true))
+        if((this.actionCounter == 0) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases) && (this.actionDelley >= (this.fireRate / 180)) && fireDown)
         {
                 this.P1_fire();
         }
         
         if(this.actionCounter == 5)
         {
-            if(zoomActivated == true)
+            if(zoomActivated)
             {
-                if(breathDown == true)
+                if(breathDown)
                 {
                     HandsWawing.timeCount = UnityEngine.Time.time;
                 }
             
-                if(((fireDown == true) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases)) && (this.actionDelley >= (this.fireRate / 180)))
+                if((fireDown && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > this.pendingCases)) && (this.actionDelley >= (this.fireRate / 180)))
                 {
                         this.P2_fire();
                 }
@@ -151,7 +151,7 @@ public class weapon_m_RPG : MonoBehaviour
         
         }
         
-        if((reloadDown == true) && (this.actionCounter == 0))
+        if(reloadDown && (this.actionCounter == 0))
         {
                 this.Reload();
         }
@@ -183,10 +183,9 @@ public class weapon_m_RPG : MonoBehaviour
         UnityEngine.Camera.main.fieldOfView = this.targetingFOV;
         float fovStep = (this.maxFOV - this.minFOV) / 20;
         float sensStep = (this.maxSens - this.minSens) / 20;
-        Mlook fpcLook = (Mlook)this.FPC.GetComponent(typeof(Mlook));
-        Mlook cameraLook = (Mlook)this.cameraFPC.GetComponent(typeof(Mlook));
-        Mlook invertLook = (Mlook)this.cameraFPC.GetComponent(typeof(Mlook));
-        invertLook.invertFlag = LevelManager.invFlag;
+        Mlook fpcLook = this.FPC.GetComponent<Mlook>();
+        Mlook cameraLook = this.cameraFPC.GetComponent<Mlook>();
+        cameraLook.invertFlag = LevelManager.invFlag;
         if(this.fovKey == 10)
         {
             fpcLook.sensitivityX = this.maxSens;
@@ -221,8 +220,8 @@ public class weapon_m_RPG : MonoBehaviour
             return;
         }
         
-        fpcLook.sensitivityX = fpcLook.sensitivityX + ((this.maxSens - this.minSens) / 20);
-        cameraLook.sensitivityY = cameraLook.sensitivityY + ((this.maxSens - this.minSens) / 20);
+        fpcLook.sensitivityX = fpcLook.sensitivityX + sensStep;
+        cameraLook.sensitivityY = cameraLook.sensitivityY + sensStep;
         this.targetingFOV = this.targetingFOV + fovStep;
         if(this.targetingFOV < this.maxFOV)
         {
@@ -366,7 +365,7 @@ public class weapon_m_RPG : MonoBehaviour
 
     public virtual void Reload()
     {
-        if((this.GetComponent<Animation>().isPlaying == false) && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0))
+        if(!this.GetComponent<Animation>().isPlaying && ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0))
         {
             if(this.caseCounter <= 0)
             {

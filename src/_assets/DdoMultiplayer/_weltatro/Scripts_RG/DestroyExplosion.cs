@@ -16,7 +16,7 @@ public class DestroyExplosion : MonoBehaviour {
 	}
 	
 	public virtual void  KillRocket (){
-		ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter>();
 		if (emitter) emitter.emit = false;
 		transform.DetachChildren();
 		Destroy(gameObject);

@@ -3,7 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class DestroyRockets : MonoBehaviour {
 	public GameObject expl;
-	private GameObject copyExpl;
 	public float explosionRadius;
 	public float explosionPower;
 	public float explosionDamage;
@@ -25,7 +24,7 @@ public class DestroyRockets : MonoBehaviour {
 		Vector3 explosionPos  = transform.position;
 		ContactPoint  contact  = collision.contacts[0];
 		Quaternion  rot  = Quaternion.FromToRotation(Vector3.up, contact.normal);
-		copyExpl =  (GameObject) Instantiate (expl, contact.point, rot);
+		Instantiate (expl, contact.point, rot);
 		
 		Collider[] colliders  = Physics.OverlapSphere (transform.position, explosionRadius);
 		Vector3 closestPoint  = Vector3.zero;
@@ -45,7 +44,7 @@ public class DestroyRockets : MonoBehaviour {
 	}
 	
 	public virtual void  KillRocket (){
-		ParticleEmitter emitter  = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		ParticleEmitter emitter  = GetComponentInChildren<ParticleEmitter>();
 		if (emitter) emitter.emit = false;
 		transform.DetachChildren();
 		Destroy(gameObject);

@@ -4,7 +4,6 @@ using UnityEngine;
 public class DestroySPY : MonoBehaviour {
 	public float expTime;
 	public GameObject RocketRG;
-	private GameObject copy_RocketRG;
 	
 	public DestroySPY (){
 		expTime = 1f;
@@ -24,13 +23,13 @@ public class DestroySPY : MonoBehaviour {
 	
 	public virtual void  ApplyHit ( int  damage  ){
 		if (damage >= 1) {
-			copy_RocketRG = (GameObject) Instantiate (RocketRG, transform.position, transform.rotation);
+			Instantiate (RocketRG, transform.position, transform.rotation);
 			Destroy (gameObject);
 		}
 	}
 	
 	public virtual void  OnCollisionEnter ( Collision  collision  ){
-		copy_RocketRG = (GameObject) Instantiate (RocketRG, transform.position, transform.rotation);
+		Instantiate (RocketRG, transform.position, transform.rotation);
 		Destroy (gameObject);
 	}
 	}

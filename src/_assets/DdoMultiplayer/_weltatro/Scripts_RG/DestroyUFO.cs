@@ -3,7 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class DestroyUFO : MonoBehaviour {
 	public GameObject expl;
-	private GameObject copyExpl;
 	
 	public virtual void  Start (){}
 	
@@ -11,10 +10,10 @@ public class DestroyUFO : MonoBehaviour {
 	
 	public virtual void  ApplyHit ( int  damage  ){
 		if (damage >= 1) {
-			copyExpl =  (GameObject) Instantiate (expl, transform.position, transform.rotation);
+			Instantiate (expl, transform.position, transform.rotation);
 			Destroy (gameObject);
 			Destroy (gameObject, 5);
-			ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+			ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter>();
 			if (emitter) emitter.emit = false;
 			transform.DetachChildren();
 		}

@@ -34,13 +34,7 @@ public class HandsWawing : MonoBehaviour {
 	}
 	
 	public virtual void  FixedUpdate (){
-	    Vector3 pos0T  = pos0.TransformPoint( new Vector3(0, 0, 0) );
-		Vector3 pos1T  = pos1.TransformPoint( new Vector3(0, 0, 0) );
-		Vector3 pos2T  = pos2.TransformPoint( new Vector3(0, 0, 0) );
-		Vector3 pos3T  = pos3.TransformPoint( new Vector3(0, 0, 0) );
-		Vector3 pos4T  = pos4.TransformPoint( new Vector3(0, 0, 0) );
-		Quaternion rotHand  = Quaternion.Euler( 0, 0, 0);
-		Quaternion rotPos  = Quaternion.Euler(0, 10, 0);
+	    Vector3 pos0T  = pos0.TransformPoint(Vector3.zero);
 		counter += 1;
 		if(counter >= delley){
 			if (Time.time - timeCount < 2){
