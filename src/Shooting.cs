@@ -97,10 +97,10 @@ public class Target : MonoBehaviour
 				Vector3 pos = transform.position;
 				pos.x += targetSpeed * Time.deltaTime * 50;
 				transform.position = pos;
-				if(transform.position.x < -9 || !(transform.position.x <= 9))
+				if(transform.position.x < -9 || transform.position.x > 9)
 					{ 
-					if(!(transform.position.x >= -9)) { pos = transform.position; pos.x = -9; transform.position = pos; }
-					if(!(transform.position.x <= 9)) { pos = transform.position; pos.x = 9; transform.position = pos; }
+					if(transform.position.x < -9) { pos = transform.position; pos.x = -9; transform.position = pos; }
+					if(transform.position.x > 9) { pos = transform.position; pos.x = 9; transform.position = pos; }
 					targetSpeed *= -1;
 					}
 				if(actionCounter == 1 && funcKey == 1) 
@@ -158,7 +158,7 @@ public class Target : MonoBehaviour
 				pos.x += targetSpeed * Time.deltaTime * 50;
 				transform.position = pos;
 				
-				if(transform.position.x > 20 || !(transform.position.x >= -20)) targetSpeed *= -1;
+				if(transform.position.x > 20 || transform.position.x < -20) targetSpeed *= -1;
 				
 				if(actionCounter == 2 && funcKey == 0) Type07_Up();
 				if(actionCounter == 1 && funcKey == 1)
@@ -184,7 +184,7 @@ public class Target : MonoBehaviour
 				Vector3 pos = transform.position;
 				pos.x += targetSpeed * Time.deltaTime * 50;
 				transform.position = pos;
-				if(transform.position.x > 20 || !(transform.position.x >= -20)) targetSpeed *= -1;
+				if(transform.position.x > 20 || transform.position.x < -20) targetSpeed *= -1;
 				
 				if(actionCounter == 1 && funcKey == 1) 
 					{
@@ -473,7 +473,7 @@ public class weapon_m_ASS : MonoBehaviour
 		maxSens = LevelManager.mouseSens;
 		minSens = LevelManager.mouseSens2;
 		
-		if(!(minSens>0)) minSens = 1;
+		if(minSens <= 0) minSens = 1;
 		
 		
 		if(fireTypeFlag != LevelManager.fireTip) SemiAuto();
@@ -491,7 +491,7 @@ public class weapon_m_ASS : MonoBehaviour
 		
 		if(LevelManager.fireTip == 1)
 			{
-				if (actionCounter == 0 && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /180))
+				if (actionCounter == 0 && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && actionDelley >= fireRate /180)
 					{
 						if( touchFire ) P1_fire();
 					}
@@ -502,13 +502,13 @@ public class weapon_m_ASS : MonoBehaviour
 					if(  iron_zoom )
 						{
 						if(breathBtn) HandsWawing.timeCount = Time.time;
-						if(  touchFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /180) ) P2_fire();
+						if(  touchFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && actionDelley >= fireRate /180 ) P2_fire();
 						}
 					}
 			}
 		if(LevelManager.fireTip == 2)
 			{
-				if (actionCounter == 0 && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /640))
+				if (actionCounter == 0 && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && actionDelley >= fireRate /640)
 					{
 						if( holdFire ) P1_fire();
 					}
@@ -519,7 +519,7 @@ public class weapon_m_ASS : MonoBehaviour
 					if(  iron_zoom )
 						{
 						if(breathBtn) HandsWawing.timeCount = Time.time;
-						if(  holdFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && !(actionDelley < fireRate /640) ) P2_fire();
+						if(  holdFire  && (LevelManager.caseVal ^ LevelManager.scoreKey2) > 0 && actionDelley >= fireRate /640 ) P2_fire();
 						}
 					}
 			}
@@ -565,7 +565,7 @@ public class weapon_m_ASS : MonoBehaviour
 			
 			targetingFOV -= FOVScaleTick ;
 		
-			if(!(FPCScript.sensitivityX > minSens)) 
+			if(FPCScript.sensitivityX <= minSens) 
 				{
 				FPCScript.sensitivityX = minSens;
 				CameraFPCScript.sensitivityY = minSens;
@@ -573,7 +573,7 @@ public class weapon_m_ASS : MonoBehaviour
 				}
 		
 			targetingFOV -= 0.75f;
-			if(!(targetingFOV > minFOV))
+			if(targetingFOV <= minFOV)
 				{
 				fovKey = 0;
 				TargetCamera.enabled = true;
@@ -587,7 +587,7 @@ public class weapon_m_ASS : MonoBehaviour
 			CameraFPCScript.sensitivityY += SensScaleTick;
 			
 			targetingFOV += FOVScaleTick;
-			if(!(targetingFOV < maxFOV )) 
+			if(targetingFOV >= maxFOV) 
 				{
 				fovKey = 0;
 				TargetCamera.enabled = false;

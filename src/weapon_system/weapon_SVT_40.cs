@@ -116,7 +116,7 @@ if(actionCounter==5){
 
 }
 //2. Fire control 1 position
-		if(actionCounter==0&&(LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !(actionDelley<fireRate/180)){
+		if(actionCounter==0&&(LevelManager.caseVal^LevelManager.scoreKey2) > 0 && actionDelley >= fireRate/180){
 		
 			if (fireBtn) {
 				
@@ -137,7 +137,7 @@ if(actionCounter==5){
 		if(zoomActivated){
 			if(breathBtn) HandsWawing.timeCount=Time.time;
 			//1.1 fire if have bullet
-			if(fireBtn && (LevelManager.caseVal^LevelManager.scoreKey2) > 0 && !(actionDelley<fireRate/180)){ 
+			if(fireBtn && (LevelManager.caseVal^LevelManager.scoreKey2) > 0 && actionDelley >= fireRate/180){ 
 				
 					
 P2_fire();
