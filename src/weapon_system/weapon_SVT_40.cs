@@ -77,7 +77,7 @@ public void Start(){
 			gun_dinamic.volume=PlayerPrefs.GetFloat("shooting_sound");
 			event_dinamic.volume=PlayerPrefs.GetFloat("shooting_sound");
 		}
-	Mlook.enable_bnt(Mlook.BTN.FIRE_MODE,false);
+	Mlook.enable_btn(Mlook.BTN.FIRE_MODE,false);
 }
 public void Update(){
 

@@ -78,7 +78,7 @@ public void Start(){
 			event_dinamic.volume=PlayerPrefs.GetFloat("shooting_sound");
 		}
 	
-	Mlook.enable_bnt(Mlook.BTN.FIRE_MODE,false);
+	Mlook.enable_btn(Mlook.BTN.FIRE_MODE,false);
 }
 // Update is called once per frame
 public void Update(){

@@ -414,10 +414,10 @@ public class LevelManager : MonoBehaviour
 		cameraMain.enabled = false;
 		dinamic.enabled = false;
 		Instantiate(this.Target[targetIndex], this.transform.position, this.transform.rotation);
-		GameObject o = (GameObject)Instantiate(FPCweapon, new Vector3(0.0f, 1.09f, -5.4f), this.transform.rotation);
-		Quaternion r = o.transform.rotation;
-		r.eulerAngles = new Vector3(0.0f, 180.0f, 0.0f);
-		o.transform.rotation = r;
+		GameObject weapon = (GameObject)Instantiate(FPCweapon, new Vector3(0.0f, 1.09f, -5.4f), this.transform.rotation);
+		Quaternion rotation = weapon.transform.rotation;
+		rotation.eulerAngles = new Vector3(0.0f, 180.0f, 0.0f);
+		weapon.transform.rotation = rotation;
 		Invoke("StartExercise", 2);
 	}
 

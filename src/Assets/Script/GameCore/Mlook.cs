@@ -49,7 +49,7 @@ public class Mlook : MonoBehaviour
 			btnFlags[(int)button] &= ~flag;
 	}
 
-	public static void enable_bnt(BTN button, bool on)
+	public static void enable_btn(BTN button, bool on)
 	{
 		btnHidden[(int)button] = !on;
 	}

@@ -15,7 +15,7 @@ public class T_SET_MANAGER : MonoBehaviour
     float timePoint;
     public static int timeItog;
     int counter;
-    float timL;
+    float startTime;
 
     public T_SET_MANAGER()
     {
@@ -27,7 +27,7 @@ public class T_SET_MANAGER : MonoBehaviour
     {
         tarT = targetType;
         timeLeft = 0;
-        timL = 0;
+        startTime = 0;
         timeItog = 0;
         actionCounter = 0;
     }
@@ -53,11 +53,11 @@ public class T_SET_MANAGER : MonoBehaviour
                         actionCounter = 2;
                         counter = 1;
                         timeLeft = 0;
-                        timL = Time.time;
+                        startTime = Time.time;
                     }
             if (counter == 1)
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0)
-                    timeLeft = Time.time - timL;
+                    timeLeft = Time.time - startTime;
             if (LevelManager.caseCount > 0)
                 if (this.actionDelley > 7)
                     if (actionCounter == 2)
@@ -93,7 +93,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     {
                         actionCounter = 1;
                         timeLeft = 0;
-                        timL = Time.time;
+                        startTime = Time.time;
                     }
             if (LevelManager.caseCount > 0)
                 if (this.actionDelley > 3)
@@ -111,7 +111,7 @@ public class T_SET_MANAGER : MonoBehaviour
                     }
             if (actionCounter == 10)
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0)
-                    timeLeft = Time.time - timL;
+                    timeLeft = Time.time - startTime;
             if ((actionCounter > 0) && (actionCounter < 11))//Подсчет бонуса за время - level_4
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) <= 0)
                 {
@@ -191,11 +191,11 @@ public class T_SET_MANAGER : MonoBehaviour
                         actionCounter = 2;
                         counter = 1;
                         timeLeft = 0;
-                        timL = Time.time;
+                        startTime = Time.time;
                     }
             if (counter == 1)
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0)
-                    timeLeft = Time.time - timL;
+                    timeLeft = Time.time - startTime;
             if (LevelManager.caseCount > 0)
                 if (this.actionDelley > 3)
                     if (actionCounter == 10) //Отсчитавыается задержка
@@ -252,11 +252,11 @@ public class T_SET_MANAGER : MonoBehaviour
                         actionCounter = 2;
                         counter = 1;
                         timeLeft = 0;
-                        timL = Time.time;
+                        startTime = Time.time;
                     }
             if (counter == 1)
                 if ((LevelManager.caseVal ^ LevelManager.scoreKey2) > 0)
-                    timeLeft = Time.time - timL;
+                    timeLeft = Time.time - startTime;
             if (LevelManager.caseCount > 0)
                 if (this.actionDelley > 8)
                     if (actionCounter == 2)

@@ -77,7 +77,7 @@ public class weapon_m_PUMP : MonoBehaviour
             this.event_dinamic.volume = PlayerPrefs.GetFloat("shooting_sound");
         }
         
-        Mlook.enable_bnt(Mlook.BTN.FIRE_MODE, false);
+        Mlook.enable_btn(Mlook.BTN.FIRE_MODE, false);
     }
 
     public virtual void Update()

@@ -84,7 +84,7 @@ public class weapon_m_RPG : MonoBehaviour
             gun_dinamic.volume = PlayerPrefs.GetFloat("shooting_sound");
             event_dinamic.volume = PlayerPrefs.GetFloat("shooting_sound");
         }
-        Mlook.enable_bnt(Mlook.BTN.FIRE_MODE, false);
+        Mlook.enable_btn(Mlook.BTN.FIRE_MODE, false);
     }
 
     public virtual void Update()
