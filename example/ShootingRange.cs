@@ -252,7 +252,7 @@ public static class ShootingRange
         var gun = Make(weapon, eye, new Vector3(0.2f, -0.25f, 0.5f));
         gun.AddComponent<Renderer>();
         var sway = gun.AddComponent<HandsWawing>();
-        for (int i = 0; i < 5; i++) Set(sway, "pos" + i, Make("hands " + i, eye, gun.transform.localPosition).transform);
+        sway.pos0 = Make("hands", eye, gun.transform.localPosition).transform;
         var animation = gun.AddComponent<Animation>();
         MonoBehaviour script = weapon switch
         {
